@@ -1,0 +1,21 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class Basics : MonoBehaviour
+{
+    public Transform cubeA;
+    public Transform cubeB;
+
+    void Start()
+    {
+        //first tween
+        DOTween.Init(false, true, LogBehaviour.ErrorsOnly);
+        // SetRelative makes the target an offset from the start; Yoyo with -1 loops back and forth
+        // forever.
+        cubeA.DOMove(new Vector3(-2, 2, 0), 1).SetRelative().SetLoops(-1, LoopType.Yoyo);
+
+        //second Tween
+        DOTween.To(() => cubeB.position, x => cubeB.position = x, new Vector3(-2, 2, 0), 1).SetRelative().SetLoops(-1, LoopType.Yoyo);
+    }
+
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Enables league buttons up to the stored UnlockedLeague index and grays out the rest.
+/// </summary>
+public class UnlockTournament : MonoBehaviour {
+
+    [SerializeField]
+    GameObject[] LeagueIDs;
+
+    void Start()
+    {
+        Unlock();
+    }
+	
+    void Unlock()
+    {
+        // With no stored value this is 0, so only the first league opens. A value of 2 opens
+        // buttons 0 to 2.
+        int LastUnlockLeagueID = PlayerPrefs.GetInt("UnlockedLeague");
+
+        for (int i = 0; i <= LastUnlockLeagueID; i++)
+        {
+            LeagueIDs[i].GetComponent<Button>().interactable = true;
+            var tempColor = LeagueIDs[i].GetComponent<Image>().color;
+            tempColor = Color.white;
+            LeagueIDs[i].GetComponent<Image>().color = tempColor;
+        }
+        for (int i = LastUnlockLeagueID + 1; i < LeagueIDs.Length; i++)
+        {
+            LeagueIDs[i].GetComponent<Button>().interactable = false;
+            var tempColor = LeagueIDs[i].GetComponent<Image>().color;
+            tempColor = Color.gray;
+            LeagueIDs[i].GetComponent<Image>().color = tempColor;
+        }
+    }
+}
