@@ -1,5 +1,4 @@
 using UnityEngine;
-using Stores;
 using UnityEngine.Purchasing;
 
 public class MainMenuUI : MonoBehaviour 
