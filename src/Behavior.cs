@@ -13,7 +13,7 @@ public class Behavior : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-
+		groundDetection = centerOfMass.GetComponent<GroundDetection> ();
 	}
 	
 	// Update is called once per frame

@@ -1,6 +1,7 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 
-public class TouchToDeactive : MonoBehaviour {
+public class TouchToDeactive : MonoBehaviour, IPointerDownHandler {
     MainMenuUI mmUI;
 	void Start () {
         mmUI = FindObjectOfType(typeof(MainMenuUI)) as MainMenuUI;
@@ -9,7 +10,7 @@ public class TouchToDeactive : MonoBehaviour {
     /// <summary>
     /// Opens the settings panel through the MainMenuUI found in Start.
     /// </summary>
-    void OnPointrDown() {
+    public void OnPointerDown(PointerEventData eventData) {
         Debug.Log("touch");
         mmUI.OpenPanel("SettingsPanel");
     }
