@@ -76,7 +76,7 @@ namespace DG.Tweening
             if (relative) to = from + to;
         }
 
-        internal override void Apply(float position) { setter(from + (to - from) * Evaluate(ease, position)); }
+        internal override void Apply(float position) { setter(position >= 1 ? to : from + (to - from) * Evaluate(ease, position)); }
 
         static float Evaluate(Ease ease, float t)
         {
