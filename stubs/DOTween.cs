@@ -1,6 +1,7 @@
 // Replacement of the DOTween tweening library (not its code): the calls the scripts make, really
-// interpolating over scaled time, with relative ends, loops, eases, OnComplete and sequences. A
-// hidden persistent object updates the tweens each frame; a tween whose target is destroyed stops.
+// interpolating over scaled time, with relative ends, loops, eases, OnComplete and sequences. A kept
+// object, outside the scene's roots, updates the tweens each frame; a tween whose target is destroyed
+// stops.
 using System;
 using System.Collections.Generic;
 using DG.Tweening.Core;
@@ -136,7 +137,7 @@ namespace DG.Tweening
             if (runner == null)
             {
                 tweens.Clear();
-                runner = new GameObject("[DOTween]") { hideFlags = HideFlags.HideInHierarchy };
+                runner = new GameObject("[DOTween]");
                 runner.AddComponent<Runner>();
                 UnityEngine.Object.DontDestroyOnLoad(runner);
             }
