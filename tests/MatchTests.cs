@@ -55,6 +55,8 @@ public class MatchTests : GameTest
         Assert.Contains("Sound: kick", console.ToString());
         Do("key Space", "wait 0.02");
         Assert.Equal(50, Get<Rigidbody2D>("lStriker(Clone)/Leg").angularVelocity);
+        Vector2 centerOfMass = Get<Rigidbody2D>("lGK(Clone)/Body").centerOfMass;
+        Assert.Equal(new[] { 0f, -0.5f }, new[] { centerOfMass.x, centerOfMass.y });
     }
 
     [Fact]
