@@ -17,7 +17,7 @@ public class Behavior : MonoBehaviour {
 	}
 	
 	// Update is called once per frame
-	void FixedUpdate () {
+	void Update () {
 		if (Input.GetKeyDown (KeyCode.Space) && keyBoard) {
 			legL.AddTorque (50);
 			centerOfMass.AddRelativeForce (new Vector2(0f, 8000));

@@ -40,16 +40,17 @@ public class PlayerController : MonoBehaviour
 	void FixedUpdate () 
 	{
 		
+	}
+		
+	void Update () 
+	{
+		// Key-down holds for one frame only, so it is read here and not in the physics step.
 		if (Input.GetKeyDown(KeyCode.Space) && keyBoard)
 		{
 			legL.AddTorque(50);
 			centerOfMass.AddRelativeForce(new Vector2(0,8000));
 		}
 
-	}
-		
-	void Update () 
-	{
 		if(!readyForKick)
 		{
 			// Runs on every player; human players never set readyForKick false, so only the AI
