@@ -19,16 +19,12 @@ public class CheckValidation : MonoBehaviour {
         if (PlayerPrefs.GetString("PlayerTeam") == string.Empty)
         {
             GetComponent<Button>().interactable = false;
-            var tempColor = GetComponent<Image>().color;
-            tempColor = Color.gray;
-            GetComponent<Image>().color = tempColor;
+            GetComponent<Image>().color = Color.gray;
         }
         else 
         {
             GetComponent<Button>().interactable = true;
-            var tempColor = GetComponent<Image>().color;
-            tempColor = Color.white;
-            GetComponent<Image>().color = tempColor;
+            GetComponent<Image>().color = Color.white;
         }
     }
 }

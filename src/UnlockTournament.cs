@@ -23,16 +23,12 @@ public class UnlockTournament : MonoBehaviour {
         for (int i = 0; i <= LastUnlockLeagueID; i++)
         {
             LeagueIDs[i].GetComponent<Button>().interactable = true;
-            var tempColor = LeagueIDs[i].GetComponent<Image>().color;
-            tempColor = Color.white;
-            LeagueIDs[i].GetComponent<Image>().color = tempColor;
+            LeagueIDs[i].GetComponent<Image>().color = Color.white;
         }
         for (int i = LastUnlockLeagueID + 1; i < LeagueIDs.Length; i++)
         {
             LeagueIDs[i].GetComponent<Button>().interactable = false;
-            var tempColor = LeagueIDs[i].GetComponent<Image>().color;
-            tempColor = Color.gray;
-            LeagueIDs[i].GetComponent<Image>().color = tempColor;
+            LeagueIDs[i].GetComponent<Image>().color = Color.gray;
         }
     }
 }
