@@ -30,10 +30,10 @@ public class Tournament : MonoBehaviour {
     public void InitilizedTournamentState()
     {
         // Any other stored value, including none, starts the bracket at the quarter-final.
-        var isFinal = PlayerPrefs.GetString("TournamentState");
-        if(isFinal == "Final")
+        var storedState = PlayerPrefs.GetString("TournamentState");
+        if(storedState == "Final")
             state = TournamentState.Final;
-        else if(isFinal == "SemiFinal")
+        else if(storedState == "SemiFinal")
             state = TournamentState.SemiFinal;
         else
             state = TournamentState.QuarterFinal;
